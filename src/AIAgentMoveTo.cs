@@ -32,8 +32,7 @@ public class AIAgentMoveTo : MonoBehaviour
                 {
                     // Done
                     Debug.Log("Got there" + mNavMeshAgent.gameObject.name);
-                    // Nothing clears agentMoving here, so this runs every frame after arrival
-                    // while the agent stays within stopping distance.
+                    agentMoving = false;
                     OpenDoor(target.parent.gameObject);
                 }
             }
