@@ -27,7 +27,7 @@ public class AICameraController : MonoBehaviour {
       // camera stays disabled.
       if (RoomCameraList[i].gameObject.name == cameraName + " Camera")
       {
-        RoomCameraList[i].GetComponent<Camera>().enabled = true;
+        RoomCameraList[i].enabled = true;
       }
     }
   }
@@ -46,7 +46,7 @@ public class AICameraController : MonoBehaviour {
       // Floor cameras match the exact name; duplicates in the list are all enabled.
       if (FloorCameraList[i].gameObject.name == cameraName)
       {
-        FloorCameraList[i].GetComponent<Camera>().enabled = true;
+        FloorCameraList[i].enabled = true;
       }
     }
   }

@@ -65,7 +65,7 @@ public class AIPlayerMoveTo : MonoBehaviour {
           if (!mNavMeshAgent.hasPath || mNavMeshAgent.velocity.sqrMagnitude == 0f)
           {
             // Done
-            ArrivedAtDoor(target.transform.parent.gameObject);
+            ArrivedAtDoor(target.parent.gameObject);
           }
         }
       }
